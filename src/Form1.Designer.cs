@@ -4,19 +4,6 @@ namespace Server_Control_2._0
 {
     public partial class Form1 : global::System.Windows.Forms.Form
     {
-        //Form overrides dispose to clean up the component list.
-        protected override void Dispose(bool disposing)
-        {
-            if ((disposing && (components != null)))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        //Required by the Windows Form Designer
-        private System.ComponentModel.IContainer components;
-
         [global::System.Diagnostics.DebuggerStepThrough()]
         private void InitializeComponent()
         {
