@@ -13,9 +13,10 @@ namespace System.Ini
             path = INIPath;
         }
 
-        // Wartość klucza z sekcji; brak klucza daje pusty tekst
+        // Wartość klucza z sekcji; brak klucza lub pliku daje pusty tekst
         public string Read(string Section, string Key)
         {
+            if (!File.Exists(path)) return "";
             string section = null;
             foreach (string line in File.ReadAllLines(path))
             {

@@ -310,6 +310,11 @@ namespace Server_Control_2._0
             {
                 IniFile linkES = new IniFile("Servers\\" + nazwa + "\\plugins\\" + "downloadlist.dat");
                 pluginurl = linkES.Read("Pluginy", selectedc);
+                if (pluginurl == "")
+                {
+                    MessageBox.Show("Brak adresu pluginu w pliku downloadlist.dat.", "Informacja", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return;
+                }
 
                 StatusBar.Text = "Trwa przygotowanie do pobrania pliku: " + selectedc + ".rar";
                 client.DownloadFileCompleted += new AsyncCompletedEventHandler(CompletedES);
@@ -327,6 +332,11 @@ namespace Server_Control_2._0
                 // Przypisałem lik do pluginu
                 IniFile link = new IniFile("Servers\\" + nazwa + "\\plugins\\" + "downloadlist.dat");
                 pluginurl = link.Read("Pluginy", selectedc);
+                if (pluginurl == "")
+                {
+                    MessageBox.Show("Brak adresu pluginu w pliku downloadlist.dat.", "Informacja", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return;
+                }
 
                 StatusBar.Text = "Trwa przygotowanie do pobrania pliku: " + selectedc + ".jar";
                 client.DownloadFileCompleted += new AsyncCompletedEventHandler(Completed);

@@ -49,6 +49,20 @@ public class PluginyTests : IDisposable
         Get<Button>(form, button).PerformClick();
     }
 
+    // Runs the steps with a timer that closes the message boxes they show
+    static void ClosingMessages(pluginy form, Action steps)
+    {
+        using (Timer timer = new Timer { Interval = 100, Enabled = true })
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
+                    box.Close();
+            };
+            steps();
+        }
+    }
+
     static void Download(pluginy form, string item)
     {
         Click(form, "clientl", item, "plpobierz");
@@ -108,6 +122,17 @@ public class PluginyTests : IDisposable
             Download(form, "Teleport");
             byte[] served = new WebClient().DownloadData("http://www.plugin-host.example/ControlServer/pluginy/Teleport.jar");
             Assert.Equal(served, File.ReadAllBytes(Dir + "Teleport.jar"));
+        }
+    }
+
+    [Fact]
+    public void DownloadWithoutTheLinkFileShowsAMessage()
+    {
+        using (pluginy form = Open())
+        {
+            File.Delete(Dir + "downloadlist.dat");
+            ClosingMessages(form, () => Click(form, "clientl", "Teleport", "plpobierz"));
+            Assert.False(File.Exists(Dir + "Teleport.jar"));
         }
     }
 
