@@ -14,6 +14,8 @@ namespace Server_Control_2._0
         #region Initialize
         Unrar unrar;
         public string nazwa;
+        // Czy listpl.dat się pobrał; bez niego list.dat nie jest wczytany i nie wolno go nadpisać
+        bool listaWczytana;
 
         public pluginy()
         {
@@ -45,6 +47,7 @@ namespace Server_Control_2._0
             try
             {
                 client.DownloadFile("http://www.plugin-host.example/ControlServer/listpl.dat", "Servers\\" + nazwa + "\\plugins\\listpl.dat");
+                listaWczytana = true;
 
                 StreamReader a = new StreamReader("Servers\\" + nazwa + "\\plugins\\listpl.dat");
                 sewer.Items.Clear();
@@ -89,6 +92,7 @@ namespace Server_Control_2._0
         {
             File.Delete("Servers\\" + nazwa + "\\plugins\\listpl.dat");
             File.Delete("Servers\\" + nazwa + "\\plugins\\downloadlist.dat");
+            if (!listaWczytana) return;
             FileStream stream = new FileStream("Servers\\" + nazwa + "\\plugins\\list.dat", FileMode.Create, FileAccess.Write);
             object[] pe = new object[clientl.Items.Count];
             clientl.Items.CopyTo(pe, 0);
@@ -172,6 +176,7 @@ namespace Server_Control_2._0
         // Zapisz
         private void plzapisz_Click(object sender, EventArgs e)
         {
+            if (!listaWczytana) return;
             FileStream stream = new FileStream("Servers\\" + nazwa + "\\plugins\\list.dat", FileMode.Create, FileAccess.Write);
             object[] pe = new object[clientl.Items.Count];
             clientl.Items.CopyTo(pe, 0);

@@ -186,6 +186,28 @@ public class PluginyTests : IDisposable
     }
 
     [Fact]
+    public void SaveKeepsTheListWhenTheHostIsUnreachable()
+    {
+        IWebProxy proxy = WebRequest.DefaultWebProxy;
+        WebRequest.DefaultWebProxy = new WebProxy("http://localhost:1");
+        try
+        {
+            pluginy form = new pluginy { nazwa = "demo" };
+            ClosingMessages(form, () =>
+            {
+                form.Show();
+                Get<Button>(form, "plzapisz").PerformClick();
+                Get<Button>(form, "button2").PerformClick();
+            });
+        }
+        finally
+        {
+            WebRequest.DefaultWebProxy = proxy;
+        }
+        Assert.Equal(new[] { "Teleport", "Essentials" }, File.ReadAllLines(Dir + "list.dat"));
+    }
+
+    [Fact]
     public void IniReadsTheKeyOfTheGivenSectionOnly()
     {
         File.WriteAllLines("a.ini", new[] { "[Stare]", "Sklep=stary", "[ pluginy ]", " sklep = nowy " });
