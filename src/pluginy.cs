@@ -193,7 +193,8 @@ namespace Server_Control_2._0
         // Zdarzenie asynchroniczne zakończone
         private void Completed(object sender, AsyncCompletedEventArgs e)
         {
-            StatusBar.Text = "Gotowe!";
+            StatusBar.Text = e.Error == null && !e.Cancelled ? "Gotowe!" : "Nie można pobrać pluginu.";
+            progressBar1.Value = 0;
         }
 
         // Zdarzenie asynchroniczne zakończone
@@ -236,7 +237,7 @@ namespace Server_Control_2._0
 
             File.Delete("Servers\\" + nazwa + "\\plugins\\" + "Essentials.rar");
 
-            StatusBar.Text = "Gotowe!";
+            StatusBar.Text = e.Error == null && !e.Cancelled ? "Gotowe!" : "Nie można pobrać pluginu.";
             progressBar1.Value = 0;
         }
 
