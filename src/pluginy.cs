@@ -346,7 +346,7 @@ namespace Server_Control_2._0
 
                 StatusBar.Text = "Trwa przygotowanie do pobrania pliku: " + selectedc + ".jar";
                 client.DownloadFileCompleted += new AsyncCompletedEventHandler(Completed);
-                client.DownloadProgressChanged                             += new DownloadProgressChangedEventHandler(ProgressChanged);
+                client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);
                 client.DownloadFileAsync(new Uri(pluginurl), "Servers\\" + nazwa + "\\plugins\\" + selectedc + ".jar");
             }
         }
