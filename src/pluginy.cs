@@ -200,8 +200,6 @@ namespace Server_Control_2._0
         // Zdarzenie asynchroniczne zakończone
         private void CompletedES(object sender, AsyncCompletedEventArgs e)
         {
-            string selectedp = (string)clientl.SelectedItem;
-
             try
             {
                 // Plik do rozpakowania
