@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Server_Control_2._0;
 using Xunit;
 
-// The jobs of the plugin manager, through its own buttons, in a scratch working folder,
+// What the plugin manager does, through its own buttons, in a scratch working folder,
 // against the plugin-host stand-in that the README's test command points http_proxy at.
 public class PluginyTests : IDisposable
 {
